@@ -83,7 +83,9 @@ public class Fb_custom_banner : MonoBehaviour
                 {
                     currentScreenOrientation = Screen.orientation;
                     Debug.Log("renrevel Banner loaded.");
-                    
+                    // Ready as soon as the ad loads, as the rectangle banner is, so
+                    // show_fb_custom_banner can show it.
+                    is_loaded_fb_custom_banner = true;
 
                 });
 
@@ -98,11 +100,6 @@ public class Fb_custom_banner : MonoBehaviour
                 });
                 adView.AdViewWillLogImpression = (delegate ()
                 {
-                    // The ready flag is set here on impression, not in AdViewDidLoad. Until the
-                    // SDK has logged an impression, every call to show_fb_custom_banner reloads
-                    // the banner instead of showing it.
-                    is_loaded_fb_custom_banner = true;
-
                     Debug.Log("renrevel Banner logged impression.");
 
                 });

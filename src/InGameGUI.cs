@@ -313,6 +313,7 @@ public class InGameGUI : MonoBehaviour
 
 	public void update_soldier_killed()
 	{
+		enemies_killed_count.text = GameManager.soldier_killed.ToString();
 	}
 
 	public void paused_btn_pressed()

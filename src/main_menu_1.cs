@@ -325,9 +325,13 @@ public class main_menu_1 : MonoBehaviour {
 
     //nec btn callback
     public void nec_open(){
+        nec_panel.SetActive(true);
     }
 
     public void show_ads(){
+        if(ads_obj != null){
+            ads_obj.SendMessage("start_ad");
+        }
     }
 
     void Show_Banner(){
@@ -367,6 +371,12 @@ public class main_menu_1 : MonoBehaviour {
     }
 
     public void remove_adds(){
+        if(ads_obj == null){
+            ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
+        }
+        if(ads_obj != null){
+            ads_obj.SendMessage("buy_remove_ads");
+        }
     }
 
     public void Fb_open(){

@@ -26,6 +26,7 @@ public class nec_selection : MonoBehaviour
         // This can be null if the ads object is not in the scene yet. Each buy method repeats the
         // lookup before use.
         ads_obj = GameObject.FindGameObjectWithTag("ads_obj");
+        assign_values();
     }
     void Awake(){
         
@@ -140,7 +141,11 @@ public class nec_selection : MonoBehaviour
 
     public void assign_values()
     {
-
+        for (int i = 0; i < pack_coins_text_fields.Length; i++)
+        {
+            pack_coins_text_fields[i].text = coins_count[i].ToString();
+            pack_price_text_fields[i].text = buy_prices[i];
+        }
     }
 
     public void remove_ads()
