@@ -163,7 +163,6 @@ public static class Game
     static nec_selection coin_shop(GameObject parent)
     {
         GameObject panel = obj("coin_shop", parent, active: false);
-        display("coin_shop_coins", panel, "total_coins");
         return add<nec_selection>(panel, n =>
         {
             n.coins_count = new[] { 100, 250, 600, 1500, 4000 };
