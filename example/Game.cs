@@ -20,7 +20,6 @@ public static class Game
         Engine.AddScene("main_menu", build_menu);
         Engine.AddScene("1", build_level);
         Engine.LoadScene(0);
-        Engine.Run(1);
     }
 
     // OBJECT METHOD [ARG] taps, wait SECONDS, look.
@@ -108,7 +107,7 @@ public static class Game
             add<enemy_damage_controller>(enemy);
             return enemy;
         }).ToArray();
-        levels = Enumerable.Range(0, 5).Select(n => level(n, n == 3)).ToArray();
+        levels = Enumerable.Range(0, 11).Select(n => level(n, n == 3)).ToArray();
         jet_prefab = obj("jet");
         add<air_strike_movement>(jet_prefab);
         add<jet>(jet_prefab);
@@ -248,7 +247,7 @@ public static class Game
         display("store_coins", store_obj, "total_coins");
         add<store_selection>(store_obj, s =>
         {
-            s.medic_panel = new[] { offer("medic_offer_1", store_obj, 1, 20), offer("medic_offer_2", store_obj, 3, 50), offer("medic_offer_3", store_obj, 5, 80), offer("grenade_offer_1", store_obj, 2, 20) };
+            s.medic_panel = new[] { offer("medic_offer_1", store_obj, 1, 10), offer("medic_offer_2", store_obj, 3, 50), offer("medic_offer_3", store_obj, 5, 80), offer("grenade_offer_1", store_obj, 2, 20) };
             s.air_strike_panel = new[] { offer("air_strike_offer_1", store_obj, 1, 30), offer("air_strike_offer_2", store_obj, 3, 80), offer("air_strike_offer_3", store_obj, 5, 120), offer("grenade_offer_2", store_obj, 5, 45) };
             s.nec_panel = level_coin_shop;
         });

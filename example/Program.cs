@@ -8,6 +8,7 @@ public static class Program
     public static void Main()
     {
         Game.Start();
+        Engine.Run(1);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {

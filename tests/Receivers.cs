@@ -91,6 +91,8 @@ public class ReceiverTests : GameTest
         Tap("coin_shop buy_coins_pack_two");
         Assert.Equal(260, PlayerPrefs.GetInt("total_coins"));
         Assert.Equal("260", Text("coins"));
+        Tap("coin_shop ok_pressed");
+        Assert.False(Shown("coin_shop"));
     }
 
     [Fact]
@@ -113,14 +115,14 @@ public class ReceiverTests : GameTest
     public void The_bottom_banner_shows_once_loaded_except_for_the_stored_country()
     {
         PlayerPrefs.SetInt("dev_rel", 1);
-        Game.Start();
+        Restart();
         Tap("wait 2");
         Assert.Contains("ad: BANNER_HEIGHT_50 banner shown at BOTTOM fb_bottom_banner", output.ToString());
         Assert.True(Shown("native_banner"));
 
         PlayerPrefs.SetString("which_country", "Pakistan");
         output.GetStringBuilder().Clear();
-        Game.Start();
+        Restart();
         Tap("wait 2");
         Assert.DoesNotContain("banner shown", output.ToString());
         Assert.False(Shown("native_banner"));
@@ -137,6 +139,7 @@ public class ReceiverTests : GameTest
         Assert.True(Shown("level_fail_panel"));
         Assert.True(Shown("level_forced_tut"));
         Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(10, PlayerPrefs.GetInt("total_coins"));
         Tap("ingamegui home_btn_pressed", "wait 2");
         Assert.Equal("main_menu", Engine.active_scene_name);
         Assert.True(Shown("forced_failed_tut_step_1"));

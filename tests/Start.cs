@@ -23,7 +23,14 @@ public abstract class GameTest
             type.TypeInitializer?.Invoke(null, null);
         }
         Console.SetOut(output);
+        Restart();
+    }
+
+    // A new start of the player that keeps the saved values, and its first frame.
+    protected static void Restart()
+    {
         Game.Start();
+        Engine.Run(1);
     }
 
     protected static void Tap(params string[] lines)
@@ -79,6 +86,7 @@ public class StartTests : GameTest
         Tap("level_starter start_the_game");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("start_panel"));
+        Assert.False(Shown("fly_manager"));
         Assert.DoesNotContain("ERROR", output.ToString());
     }
 }
