@@ -30,11 +30,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
 
         public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            GameObject clone = Engine.Clone((GameObject)original, position, rotation);
-            return clone;
-        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone((GameObject)original, position, rotation);
         public static void Destroy(Object obj, float t = 0f) => Engine.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).keep_on_load = true;
 
