@@ -26,7 +26,6 @@ namespace UnityEngine
             float distance = to.magnitude;
             return distance <= maxDistanceDelta || distance == 0f ? target : current + to * (maxDistanceDelta / distance);
         }
-        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
     }
 
     public struct Quaternion
@@ -87,8 +86,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
-        public static void InitState(int seed) => generator = new System.Random(seed);
+        static readonly System.Random generator = new System.Random();
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
@@ -183,7 +181,6 @@ namespace UnityEngine
     // The device's speaker: prints what it plays.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f;
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
