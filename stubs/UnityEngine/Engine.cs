@@ -64,12 +64,13 @@ namespace UnityEngine
             return methods[(type, name)] = found;
         }
 
+        // A script's exception is printed, as Unity's console does, and the player goes on.
         internal static object invoke(object target, MethodInfo method, object value)
         {
             var parameters = method.GetParameters();
             object[] args = parameters.Length == 0 ? null : new[] { value ?? (parameters[0].ParameterType.IsValueType ? Activator.CreateInstance(parameters[0].ParameterType) : null) };
             try { return method.Invoke(target, args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); return null; }
         }
 
         static void call(Behaviour b, string name, object value = null)
@@ -215,7 +216,9 @@ namespace UnityEngine
             while (r.stack.Count > 0)
             {
                 IEnumerator top = r.stack.Peek();
-                if (!top.MoveNext()) { r.stack.Pop(); continue; }
+                bool next;
+                try { next = top.MoveNext(); } catch (Exception e) { Debug.LogError(e); r.stack.Clear(); continue; }
+                if (!next) { r.stack.Pop(); continue; }
                 switch (top.Current)
                 {
                     case IEnumerator inner: r.stack.Push(inner); continue;
