@@ -292,6 +292,7 @@ public static class Game
             g.doubled_panel = obj("doubled_panel", gui_obj, active: false);
             g.relaod_text = obj("relaod_text", gui_obj, active: false);
             g.adv_obj = obj("adv_obj", gui_obj, active: false);
+            g.rocket_remaining = 5;
         });
         add<GameManager>(gui_obj);
         add<store>(gui_obj);

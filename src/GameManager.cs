@@ -11,6 +11,12 @@ public class GameManager : MonoBehaviour
     public static int humvee_destroyed;
     public static int heli_destroyed;
 
+    // A level starts its count at 0 before InGameGUI.Start shows it; game_starter.Start comes later.
+    void Awake()
+    {
+        soldier_killed = 0;
+    }
+
     // Sent by InGameGUI.Mission_Success: the level ends as won.
     public void player_won()
     {

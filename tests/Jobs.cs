@@ -148,12 +148,13 @@ public class LevelTests : GameTest
     public void Next_raises_the_level_and_the_menu_opens_on_level_selection_as_after_upgrade()
     {
         StartLevel();
-        Tap("ingamegui Mission_Success", "ingamegui next_button_pressed", "wait 2");
+        Tap("ingamegui air_strike_pressed", "wait 3", "ingamegui Mission_Success", "ingamegui next_button_pressed", "wait 2");
         Assert.Equal(2, GameManager.level_no);
         Assert.True(Shown("level_selection_panel"));
         Assert.False(Shown("main_menu_panel"));
         Tap("main_menu_1 level_btn_pressed", "wait 2");
         Assert.Equal("LEVEL 2", Text("level_text"));
+        Assert.Equal("0", Text("enemies_killed_count"));
         Tap("level_starter start_the_game", "ingamegui upgrade_button_pressed", "wait 2");
         Assert.Equal("main_menu", Engine.active_scene_name);
         Assert.True(Shown("level_selection_panel"));
@@ -185,6 +186,8 @@ public class LevelTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("levels_unlocked"));
         Tap("ingamegui game_is_ended true");
         Assert.Equal(10 + won, PlayerPrefs.GetInt("total_coins"));
+        Tap("ingamegui restart_btn_pressed", "wait 2");
+        Assert.Equal("0", Text("enemies_killed_count"));
     }
 
     [Fact]
@@ -286,13 +289,14 @@ public class LevelTests : GameTest
     public void Saved_rockets_keep_the_smaller_count()
     {
         StartLevel();
-        PlayerPrefs.SetInt("saved_missiles", 5);
-        gui.rocket_remaining = 3;
+        Tap("ingamegui check_for_rockets");
+        Assert.Equal(0, PlayerPrefs.GetInt("saved_missiles", -1));
+        PlayerPrefs.SetInt("saved_missiles", 3);
         Tap("ingamegui check_for_rockets");
         Assert.Equal(3, PlayerPrefs.GetInt("saved_missiles"));
-        gui.rocket_remaining = 7;
+        PlayerPrefs.SetInt("saved_missiles", 7);
         Tap("ingamegui check_for_rockets");
-        Assert.Equal(3, PlayerPrefs.GetInt("saved_missiles"));
+        Assert.Equal(5, PlayerPrefs.GetInt("saved_missiles"));
     }
 
     [Fact]
