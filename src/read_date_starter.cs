@@ -1,14 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Level side of the release switch, read from the same saved dev_rel key as read_date.
+/// Level side of the release switch: read_date's flag, read from the saved dev_rel key when the
+/// level starts.
 /// </summary>
-public class read_date_starter : MonoBehaviour
+public class read_date_starter : read_date
 {
-    public static bool dev_release;
-
-    void Awake()
-    {
-        dev_release = PlayerPrefs.GetInt("dev_rel", 0) == 1;
-    }
 }
