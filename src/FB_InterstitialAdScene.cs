@@ -42,7 +42,13 @@ public class FB_InterstitialAdScene : MonoBehaviour
 
     public void LoadInterstitial()
     {
-
+        // The ad being replaced is released and no longer counts as loaded, so a show waits for
+        // the new one.
+        isLoaded = false;
+        if (interstitialAd != null)
+        {
+            interstitialAd.Dispose();
+        }
 
         interstitialAd = new InterstitialAd(fb_ins_id);
 
@@ -141,6 +147,11 @@ public class FB_InterstitialAdScene : MonoBehaviour
     {
         if (Application.platform == RuntimePlatform.Android)
         {
+            fill_ad_loaded = false;
+            if (interstitial_fill_Ad != null)
+            {
+                interstitial_fill_Ad.Dispose();
+            }
             interstitial_fill_Ad = new InterstitialAd(fb_fill_id);
 
             interstitial_fill_Ad.Register(this.gameObject);
@@ -155,6 +166,7 @@ public class FB_InterstitialAdScene : MonoBehaviour
 
             interstitial_fill_Ad.InterstitialAdDidFailWithError = (delegate (string error)
             {
+                fill_ad_loaded = false;
                 // Ad failed to load.
             });
 

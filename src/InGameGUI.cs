@@ -488,7 +488,10 @@ public class InGameGUI : MonoBehaviour
 				game_status = true;
 			}
 			calculate_scores();
-			Invoke("make_game_end_mode", 1f);
+			// A loss has frozen time by now, and Invoke waits on the game's time, so the mode is
+			// set at once then.
+			if (Time.timeScale == 0f) { make_game_end_mode(); }
+			else { Invoke("make_game_end_mode", 1f); }
 			if(adv_obj!= null)
 			{
 				adv_obj.SetActive(true);

@@ -47,7 +47,7 @@ public class game_starter : MonoBehaviour {
             game_data.Instance.set_ist_weapon_no(1);
             player_no = 1;
         }
-        else if (player_no >= 1)
+        if (player_no >= 1)
         {
             GameObject inst_player = Instantiate(players[player_no]) as GameObject;
         }
@@ -147,7 +147,7 @@ public class game_starter : MonoBehaviour {
         level_show_text.text = level_no.ToString();
         if (!once_called)
         {
-            if (read_date_starter.dev_release)
+            if (read_date_starter.dev_release && ads_obj != null)
             {
                 if (PlayerPrefs.GetInt("Playing_first_time", 0) == 0)
                 {

@@ -19,8 +19,10 @@ public class loading_text : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		// Resetting loaded lets the same loading object run again each time it is enabled.
+		// Resetting loaded and the frame counter lets the same loading object run again, with its
+		// hold at 99%, each time it is enabled.
 		loaded = false;
+		counter = 0;
 		if (objs.Length > 0)
 		{
 			foreach (GameObject a_obj in objs)

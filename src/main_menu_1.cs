@@ -76,6 +76,9 @@ public class main_menu_1 : MonoBehaviour {
         if (PlayerPrefs.HasKey("music_value")) {
             float temp = PlayerPrefs.GetFloat("music_value");
             GameManager1.music_volume = temp;
+            // A saved 0 is muted: the next press unmutes, and the buttons start on the off sprite.
+            isMusicMute = temp == 0;
+            if (isMusicMute) { foreach (GameObject btn in settings_music_btn) { btn.GetComponent<button_sprite_swap>().sprite_swap(); } }
         }
         else {
             PlayerPrefs.SetString("music_value", "0.5f");
@@ -85,6 +88,8 @@ public class main_menu_1 : MonoBehaviour {
         {
             float temp = PlayerPrefs.GetFloat("sound_value");
             GameManager1.sound_volume = temp;
+            isSoundMute = temp == 0;
+            if (isSoundMute) { foreach (GameObject btn in settings_sound_btn) { btn.GetComponent<button_sprite_swap>().sprite_swap2(); } }
         }
         else {
             PlayerPrefs.SetString("sound_value", "0.5f");

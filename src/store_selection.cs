@@ -23,6 +23,7 @@ public class store_selection : MonoBehaviour
 	private GameObject prev_panel_1;
 
 	private int panel_to_activate;
+	private int air_strike_panel_to_activate;
 
 	void Start()
 	{
@@ -36,10 +37,10 @@ public class store_selection : MonoBehaviour
 			temp_1.SetActive(false);
 		}
 
-		// Both carousels share one index, so each starts on the same offer; it is 0 unless
+		// Each carousel keeps its own index, and both start on the same offer; it is 0 unless
 		// open_store_panel_no ran before Start.
 		medic_panel[panel_to_activate].SetActive(true);
-		air_strike_panel[panel_to_activate].SetActive(true);
+		air_strike_panel[air_strike_panel_to_activate].SetActive(true);
 
 
 
@@ -107,13 +108,13 @@ public class store_selection : MonoBehaviour
 	}
 	public void next_air_strike_btn_click()
 	{
-		air_strike_panel[panel_to_activate].SetActive(false);
-		panel_to_activate+=1;
-		if(panel_to_activate>=air_strike_panel.Length)
+		air_strike_panel[air_strike_panel_to_activate].SetActive(false);
+		air_strike_panel_to_activate+=1;
+		if(air_strike_panel_to_activate>=air_strike_panel.Length)
 		{
-			panel_to_activate = 0;
+			air_strike_panel_to_activate = 0;
 		}
-		air_strike_panel[panel_to_activate].SetActive(true);
+		air_strike_panel[air_strike_panel_to_activate].SetActive(true);
 		Camera.main.SendMessage("Click");
 	}
 	public void buy_medic_pack(GameObject obj_clicked)
@@ -298,6 +299,7 @@ public class store_selection : MonoBehaviour
 	public void open_store_panel_no(int temp)
 	{
 		panel_to_activate = temp;
+		air_strike_panel_to_activate = temp;
 	}
 	public void header_off()
 	{

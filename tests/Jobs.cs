@@ -94,6 +94,9 @@ public class MenuTests : GameTest
         Assert.Contains("ads: no other ad provider is rebuilt here", output.ToString());
         Tap("wait 0.2", "ads_obj ShowFill_Fb");
         Assert.Equal(2, output.ToString().Split("interstitial shown full screen fb_fill").Length - 1);
+        // A scene load reloads the loaded main ad; a show before the new one loads is a miss.
+        Tap("ads_obj LoadInterstitial", "ads_obj ShowInterstitial_Fb");
+        Assert.EndsWith("ads: no other ad provider is rebuilt here", output.ToString().Trim());
     }
 }
 
@@ -122,7 +125,9 @@ public class LevelTests : GameTest
     [Fact]
     public void Pause_resume_restart_and_home()
     {
+        PlayerPrefs.SetInt("ist_weapon_no", 0);
         StartLevel();
+        Assert.True(Shown("player_1(Clone)"));
         Tap("ingamegui paused_btn_pressed");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Shown("pause_panel"));
@@ -259,8 +264,9 @@ public class LevelTests : GameTest
         Assert.False(Shown("coin_shop"));
         Assert.True(Shown("store_panel"));
         Assert.True(Shown("cross_hair"));
-        Tap("store_panel next_medic_btn_click");
+        Tap("store_panel next_medic_btn_click", "store_panel next_air_strike_btn_click");
         Assert.False(Shown("medic_offer_1"));
+        Assert.False(Shown("air_strike_offer_1"));
         Tap("store_panel next_medic_btn_click", "store_panel next_medic_btn_click", "store_panel next_medic_btn_click");
         Assert.True(Shown("medic_offer_1"));
         Tap("store_panel back_pressed");
