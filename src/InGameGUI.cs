@@ -48,7 +48,7 @@ public class InGameGUI : MonoBehaviour
 	bool is_game_ended;
 	bool game_status;
 	int soldier_killed;
-	int infantry_units_killed;
+	int humvee_destroyed;
 	int heli_destroyed;
 
 	public GameObject loading_obj;
@@ -157,13 +157,13 @@ public class InGameGUI : MonoBehaviour
 		{
 			player = GameObject.FindGameObjectWithTag("Player");
 		}
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on for the whole level.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the screen on for the whole level.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
 		// The current weapon number indexes the crosshair sprites, so cross_hair_sprites needs an
 		// entry for every weapon number game_data can return.
-		cross_hair.GetComponent<UnityEngine.UI.Image>().sprite = cross_hair_sprites[game_data.Instance.get_ist_weapon_no()];
+		cross_hair.GetComponent<Image>().sprite = cross_hair_sprites[game_data.Instance.get_ist_weapon_no()];
 
 	}
 
@@ -195,8 +195,7 @@ public class InGameGUI : MonoBehaviour
 		// Running health_changes with zero damage fills the health bar and label from the player's
 		// total health before any hit lands.
 		update_soldier_killed();
-		int a =0;
-		health_changes(a);
+		health_changes(0);
 		if (GameObject.FindGameObjectWithTag("Player") != null)
 		{
 			player = GameObject.FindGameObjectWithTag("Player");
@@ -515,26 +514,26 @@ public class InGameGUI : MonoBehaviour
 	{
 		Show_Banner();
 
-		var items =
+		var all =
 			FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach (show_values a in items)
+		foreach (show_values val in all)
 		{
-			a.show();
+			val.show();
 		}
 		GameObject.FindGameObjectWithTag("Player").SendMessage("CrossHairOff");
 		disable_para_objs();
 
 		soldier_killed = GameManager.soldier_killed;
-		infantry_units_killed = GameManager.humvee_destroyed;
+		humvee_destroyed = GameManager.humvee_destroyed;
 		heli_destroyed = GameManager.heli_destroyed;
 
 		// Range with int arguments excludes the upper bound, so each soldier is worth 3, 4 or 5
 		// coins.
-		int temp = UnityEngine.Random.Range(3, 6);
+		int coins_per_soldier = UnityEngine.Random.Range(3, 6);
 
 		game_end_enimies_killed_count.text = soldier_killed.ToString();
 		// For example, 10 soldiers at 4, 2 humvees and 1 heli give 40 + 10 + 10 = 60 coins.
-		total_coins = soldier_killed * temp + infantry_units_killed * 5 + heli_destroyed * 10;
+		total_coins = soldier_killed * coins_per_soldier + humvee_destroyed * 5 + heli_destroyed * 10;
 		if (game_status)
 		{
             int level_unlocked = PlayerPrefs.GetInt("levels_unlocked");
@@ -637,8 +636,7 @@ public class InGameGUI : MonoBehaviour
 
 	 // The bar ratio is taken before the 0–100 clamp below, and Clamp01 keeps it in range on its
 	 // own.
-	 float  value_temp = Mathf.Clamp01((float)player_health / (float)player_damage_script.total_health);
-		health_img.fillAmount = value_temp;
+		health_img.fillAmount = Mathf.Clamp01((float)player_health / player_damage_script.total_health);
 		shield_value = 0;
 		if (player_health > 100)
 		{
@@ -655,7 +653,7 @@ public class InGameGUI : MonoBehaviour
 	public void check_for_rockets()
 	{
 		int missiles = PlayerPrefs.GetInt("saved_missiles", 0);
- MonoBehaviour.print(missiles);
+ print(missiles);
 		// The saved count is the smaller of the two, so it can only drop here. With 5 saved, 3
 		// remaining stores 3, while 7 remaining keeps 5.
 		if(rocket_remaining> missiles)
@@ -771,9 +769,9 @@ public class InGameGUI : MonoBehaviour
 	{
 		// Each call adds the currently shown amount again and then doubles it. With 60 shown, 60
 		// is stored and 120 shown; a second call would store 120 more.
-		int temp = PlayerPrefs.GetInt("total_coins");
-		temp = temp + total_coins;
-		PlayerPrefs.SetInt("total_coins", temp);
+		int saved_coins = PlayerPrefs.GetInt("total_coins");
+		saved_coins = saved_coins + total_coins;
+		PlayerPrefs.SetInt("total_coins", saved_coins);
 		doubled_panel.SetActive(true);
 		total_coins = total_coins + total_coins;
 		double_coins_text.text = total_coins.ToString();
@@ -783,9 +781,9 @@ public class InGameGUI : MonoBehaviour
 	public void share_add_coins()
 	{		
 			// Sharing adds a flat 100 coins both to the saved total and to the shown total.
-			int temp = PlayerPrefs.GetInt("total_coins");
-			temp = temp + 100;
-			PlayerPrefs.SetInt("total_coins", temp);
+			int saved_coins = PlayerPrefs.GetInt("total_coins");
+			saved_coins = saved_coins + 100;
+			PlayerPrefs.SetInt("total_coins", saved_coins);
 			total_coins = total_coins + 100;
 			game_end_total_coins.text = total_coins.ToString();	   
 	}
@@ -794,8 +792,8 @@ public class InGameGUI : MonoBehaviour
 	public void share_game()
 	{
 		PlayerPrefs.SetInt("share_us_propmt", 1);
-		Share temp = FindObjectOfType(typeof(Share)) as Share;
-		temp.share_game();
+		Share share_script = FindObjectOfType(typeof(Share)) as Share;
+		share_script.share_game();
 		share_add_coins();
 		//gives you 100 coins
 		share_us_panel.SetActive(false);
@@ -804,8 +802,8 @@ public class InGameGUI : MonoBehaviour
 
 	public void simple_share()
 	{
-		Share temp = FindObjectOfType(typeof(Share)) as Share;
-		temp.share_game();
+		Share share_script = FindObjectOfType(typeof(Share)) as Share;
+		share_script.share_game();
 	}
 
 	public void share_close_btn()
