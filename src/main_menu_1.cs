@@ -74,10 +74,10 @@ public class main_menu_1 : MonoBehaviour {
         }
         
         if (PlayerPrefs.HasKey("music_value")) {
-            float temp = PlayerPrefs.GetFloat("music_value");
-            GameManager1.music_volume = temp;
+            float music_value = PlayerPrefs.GetFloat("music_value");
+            GameManager1.music_volume = music_value;
             // A saved 0 is muted: the next press unmutes, and the buttons start on the off sprite.
-            isMusicMute = temp == 0;
+            isMusicMute = music_value == 0;
             if (isMusicMute) { foreach (GameObject btn in settings_music_btn) { btn.GetComponent<button_sprite_swap>().sprite_swap(); } }
         }
         else {
@@ -86,9 +86,9 @@ public class main_menu_1 : MonoBehaviour {
         }
         if (PlayerPrefs.HasKey("sound_value"))
         {
-            float temp = PlayerPrefs.GetFloat("sound_value");
-            GameManager1.sound_volume = temp;
-            isSoundMute = temp == 0;
+            float sound_value = PlayerPrefs.GetFloat("sound_value");
+            GameManager1.sound_volume = sound_value;
+            isSoundMute = sound_value == 0;
             if (isSoundMute) { foreach (GameObject btn in settings_sound_btn) { btn.GetComponent<button_sprite_swap>().sprite_swap2(); } }
         }
         else {
@@ -368,8 +368,8 @@ public class main_menu_1 : MonoBehaviour {
     }
 
     public void share_game(){
-        Share sharee = FindObjectOfType(typeof(Share)) as Share;
-        sharee.share_game();
+        Share share_script = FindObjectOfType(typeof(Share)) as Share;
+        share_script.share_game();
     }
     public void privacy(){
         Application.OpenURL (links.privacy_link);
@@ -443,12 +443,12 @@ public class main_menu_1 : MonoBehaviour {
     /// <summary>
     /// 1 means yes and 0 means no. Any other value does nothing.
     /// </summary>
-    public void yes_or_no(int temp){
-        if(temp == 1){
+    public void yes_or_no(int answer){
+        if(answer == 1){
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 1);
             show_pop_up();
-        }else if(temp == 0){
+        }else if(answer == 0){
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 0);
             Application.Quit();

@@ -28,13 +28,13 @@ public class store_selection : MonoBehaviour
 	void Start()
 	{
 
-		foreach(GameObject temp in medic_panel )
+		foreach(GameObject a_panel in medic_panel )
 		{
-			temp.SetActive(false);
+			a_panel.SetActive(false);
 		}
-		foreach(GameObject temp_1 in air_strike_panel )
+		foreach(GameObject a_panel in air_strike_panel )
 		{
-			temp_1.SetActive(false);
+			a_panel.SetActive(false);
 		}
 
 		// Each carousel keeps its own index, and both start on the same offer; it is 0 unless
@@ -57,13 +57,13 @@ public class store_selection : MonoBehaviour
 		// above.
 		if(is_game_play)
 		{
-			foreach(GameObject temp in medic_panel )
+			foreach(GameObject a_panel in medic_panel )
 			{
-				temp.SetActive(true);
+				a_panel.SetActive(true);
 			}
-			foreach(GameObject temp_1 in air_strike_panel )
+			foreach(GameObject a_panel in air_strike_panel )
 			{
-				temp_1.SetActive(true);
+				a_panel.SetActive(true);
 			}
 			Time.timeScale = 0;
 		}
@@ -73,13 +73,13 @@ public class store_selection : MonoBehaviour
 
 		if(is_game_play)
 		{
-			foreach(GameObject temp in medic_panel )
+			foreach(GameObject a_panel in medic_panel )
 			{
-				temp.SetActive(true);
+				a_panel.SetActive(true);
 			}
-			foreach(GameObject temp_1 in air_strike_panel )
+			foreach(GameObject a_panel in air_strike_panel )
 			{
-				temp_1.SetActive(true);
+				a_panel.SetActive(true);
 			}
 			Time.timeScale = 0;
 		}
@@ -121,16 +121,16 @@ public class store_selection : MonoBehaviour
 	{
 		// Re-read so coins changed by other screens count before the price check.
 		total_coins = PlayerPrefs.GetInt("total_coins");
-		purchase_meta obj_temp = obj_clicked.GetComponent<purchase_meta>();
-		int temp_no_of_items = obj_temp.number_of_items;
-		int temp_price = obj_temp.price;
-		if(total_coins>=temp_price)
+		purchase_meta offer = obj_clicked.GetComponent<purchase_meta>();
+		int no_of_items = offer.number_of_items;
+		int price = offer.price;
+		if(total_coins>=price)
 		{
 			// Example: 100 coins and a price of 30 saves 70.
-			total_coins-=temp_price;
+			total_coins-=price;
 			PlayerPrefs.SetInt("total_coins",total_coins);
 			
-			total_medi_pack+=temp_no_of_items;
+			total_medi_pack+=no_of_items;
 			PlayerPrefs.SetInt("medic_pack_count",total_medi_pack);
 			
 			get_count_of_items();
@@ -150,15 +150,15 @@ public class store_selection : MonoBehaviour
 	public void buy_air_strike_pack(GameObject obj_clicked)
 	{
 		total_coins = PlayerPrefs.GetInt("total_coins");
-		purchase_meta obj_temp = obj_clicked.GetComponent<purchase_meta>();
-		int temp_no_of_items = obj_temp.number_of_items;
-		int temp_price = obj_temp.price;
-		if(total_coins>=temp_price)
+		purchase_meta offer = obj_clicked.GetComponent<purchase_meta>();
+		int no_of_items = offer.number_of_items;
+		int price = offer.price;
+		if(total_coins>=price)
 		{
-			total_coins-=temp_price;
+			total_coins-=price;
 			PlayerPrefs.SetInt("total_coins",total_coins);
 			
-			total_air_strike_pack+=temp_no_of_items;
+			total_air_strike_pack+=no_of_items;
 			PlayerPrefs.SetInt("air_strike_count",total_air_strike_pack);
 			
 			get_count_of_items();
@@ -176,15 +176,15 @@ public class store_selection : MonoBehaviour
 	public void buy_grenade_pack(GameObject obj_clicked)
 	{
 		total_coins = PlayerPrefs.GetInt("total_coins");
-		purchase_meta obj_temp = obj_clicked.GetComponent<purchase_meta>();
-		int temp_no_of_items = obj_temp.number_of_items;
-		int temp_price = obj_temp.price;
-		if(total_coins>=temp_price)
+		purchase_meta offer = obj_clicked.GetComponent<purchase_meta>();
+		int no_of_items = offer.number_of_items;
+		int price = offer.price;
+		if(total_coins>=price)
 		{
-			total_coins-=temp_price;
+			total_coins-=price;
 			PlayerPrefs.SetInt("total_coins",total_coins);
 			
-			total_grenade_pack+=temp_no_of_items;
+			total_grenade_pack+=no_of_items;
 			PlayerPrefs.SetInt("grenade_count",total_grenade_pack);
 			
 			get_count_of_items();
@@ -238,17 +238,17 @@ public class store_selection : MonoBehaviour
 		total_rocket_pack = PlayerPrefs.GetInt("rocket_count");
 
 		// FindObjectsOfType finds only active objects, so hidden counters keep stale text.
-		var temp_arr = FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach( show_values temp in temp_arr)
+		var all = FindObjectsOfType(typeof(show_values)) as show_values[];
+		foreach( show_values val in all)
 		{
-			temp.show();
+			val.show();
 		}
 
 		if(is_game_play)
 		{
 			// During play a store_item_controller must be present in the scene.
-			store_item_controller temp_1= FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
-			temp_1.calculate_variable_values();
+			store_item_controller store_controller= FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
+			store_controller.calculate_variable_values();
 		}
 	}
 	public void set_prev_panel(GameObject obj)
@@ -290,16 +290,16 @@ public class store_selection : MonoBehaviour
 	}
 	public void show_values_function()
 	{
-		var temp_arr = FindObjectsOfType(typeof(show_values)) as show_values[];
-		foreach( show_values temp in temp_arr)
+		var all = FindObjectsOfType(typeof(show_values)) as show_values[];
+		foreach( show_values val in all)
 		{
-			temp.show();
+			val.show();
 		}
 	}
-	public void open_store_panel_no(int temp)
+	public void open_store_panel_no(int panel_no)
 	{
-		panel_to_activate = temp;
-		air_strike_panel_to_activate = temp;
+		panel_to_activate = panel_no;
+		air_strike_panel_to_activate = panel_no;
 	}
 	public void header_off()
 	{
