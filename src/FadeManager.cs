@@ -17,11 +17,11 @@ public class FadeManager : MonoBehaviour
 
     IEnumerator fade_out()
     {
-        Color ccolor = fadeImage.color;
-        while (ccolor.a > 0f)
+        Color fade_color = fadeImage.color;
+        while (fade_color.a > 0f)
         {
-            ccolor.a = Mathf.Clamp01(ccolor.a - Time.deltaTime / fade_time);
-            fadeImage.color = ccolor;
+            fade_color.a = Mathf.Clamp01(fade_color.a - Time.deltaTime / fade_time);
+            fadeImage.color = fade_color;
             yield return null;
         }
     }

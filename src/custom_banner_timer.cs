@@ -6,16 +6,16 @@ public class custom_banner_timer : MonoBehaviour {
 public GameObject[] banners;
 
 	int counter;
-	private GameObject ads_Object;
+	private GameObject ads_obj;
 	void Start () {
 	    // Set at runtime so other scripts can find this rotator by tag.
 	    tag="custom_banner_timer";
 		
 		
-		ads_Object=GameObject.FindGameObjectWithTag("ads_obj");
-		if(ads_Object!=null && !ads_Object.GetComponent<Fb_custom_banner>().is_loaded_fb_custom_banner)
+		ads_obj=GameObject.FindGameObjectWithTag("ads_obj");
+		if(ads_obj!=null && !ads_obj.GetComponent<Fb_custom_banner>().is_loaded_fb_custom_banner)
 		{
-			StartCoroutine(display_strings());
+			StartCoroutine(rotate_banners());
 		}	
 	
 	
@@ -25,7 +25,7 @@ public GameObject[] banners;
 	}
 	
 	
-	IEnumerator display_strings()
+	IEnumerator rotate_banners()
 	{
 		yield return new WaitForSeconds(3.0f);
 		
@@ -38,13 +38,13 @@ public GameObject[] banners;
 		// All banners are hidden before the check, so they stay hidden once the Facebook banner
 		// loads.
 		disable_all();
-		if(ads_Object!=null && !ads_Object.GetComponent<Fb_custom_banner>().is_loaded_fb_custom_banner)
+		if(ads_obj!=null && !ads_obj.GetComponent<Fb_custom_banner>().is_loaded_fb_custom_banner)
 		{
 		banners[counter].SetActive(true);
 		counter++;
 		
 		// Reschedules itself every 3 s until the Facebook banner is loaded.
-		StartCoroutine(display_strings());
+		StartCoroutine(rotate_banners());
 		}
 		
 	}

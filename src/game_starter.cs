@@ -49,7 +49,7 @@ public class game_starter : MonoBehaviour {
         }
         if (player_no >= 1)
         {
-            GameObject inst_player = Instantiate(players[player_no]) as GameObject;
+            Instantiate(players[player_no]);
         }
 
         PlayerPrefs.SetInt("run", 0);    // run intially not allowed ...
@@ -77,26 +77,26 @@ public class game_starter : MonoBehaviour {
                 level_text.text = env.GetComponent<array_start_pos>().level_text;
                 
                 array_start_pos arr_script = env.GetComponent<array_start_pos>();
-                GameObject[] genr_lo = arr_script.enemy_spawners;
-                foreach (GameObject a_genr in genr_lo)
+                GameObject[] spawners = arr_script.enemy_spawners;
+                foreach (GameObject a_spawner in spawners)
                 {
-                    int count = 0;
+                    int last_prefab_no = 0;
                     // Levels 1-5 use only enemy prefab 0, levels 6-10 use prefab 0 or 1, and level
                     // 0 or above 10 uses prefab 0 to 2. For example, level 7 calls Random.Range(0,
                     // 2), which gives 0 or 1.
-                    if (GameManager.level_no >= 1 && GameManager.level_no <=5 ) { count = 0; }
-                    else if (GameManager.level_no <=10 && GameManager.level_no != 0) { count = 1; }
-                    else { count = 2; }
-                    int random_val = Random.Range(0, count+1);
+                    if (GameManager.level_no >= 1 && GameManager.level_no <=5 ) { last_prefab_no = 0; }
+                    else if (GameManager.level_no <=10 && GameManager.level_no != 0) { last_prefab_no = 1; }
+                    else { last_prefab_no = 2; }
+                    int prefab_no = Random.Range(0, last_prefab_no+1);
 
-                    a_genr.GetComponent<AISpawnManager>()._AI = prefabs_enemy_objs[random_val];
-                    GameObject[] cover = a_genr.GetComponent<AISpawnManager>().my_cover;
+                    a_spawner.GetComponent<AISpawnManager>()._AI = prefabs_enemy_objs[prefab_no];
+                    GameObject[] cover = a_spawner.GetComponent<AISpawnManager>().my_cover;
                     // One material is picked per spawner, so all covers of a spawner share a
                     // colour.
-                    int rand_covr = Random.Range(0, texture_barrier.Length);
-                    foreach (GameObject a_cvr in cover )
+                    int cover_material_no = Random.Range(0, texture_barrier.Length);
+                    foreach (GameObject a_cover in cover )
                     {
-                        a_cvr.GetComponent<MeshRenderer>().material = texture_barrier[rand_covr];
+                        a_cover.GetComponent<MeshRenderer>().material = texture_barrier[cover_material_no];
                     }
                 }
 
@@ -110,7 +110,7 @@ public class game_starter : MonoBehaviour {
                     }
                     else if (player_no >= 1)
                     {
-                        GameObject inst_player = Instantiate(players_fly[player_no]) as GameObject;
+                        Instantiate(players_fly[player_no]);
                     }
                 }
                 else
@@ -201,11 +201,11 @@ public class game_starter : MonoBehaviour {
         {
             GameObject.FindGameObjectWithTag("player_fly").GetComponent<TowardsTarget>().flag = true;
             GameObject.FindGameObjectWithTag("player_fly").GetComponent<TowardsTarget>().TurnAirParticlesOn();
-            Color ccolor = GameObject.FindGameObjectWithTag("fade_manager").GetComponent<FadeManager>().fadeImage.color;
+            Color fade_color = GameObject.FindGameObjectWithTag("fade_manager").GetComponent<FadeManager>().fadeImage.color;
             // The fade image starts fully opaque. timeScale is already 1, so the scaled 0.5 s
             // Invoke delay does run.
-            ccolor.a = 1f;
-            GameObject.FindGameObjectWithTag("fade_manager").GetComponent<FadeManager>().fadeImage.color = ccolor;
+            fade_color.a = 1f;
+            GameObject.FindGameObjectWithTag("fade_manager").GetComponent<FadeManager>().fadeImage.color = fade_color;
             Invoke("send_fade_out_call", 0.5f);
         }
 

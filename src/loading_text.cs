@@ -81,8 +81,7 @@ public class loading_text : MonoBehaviour
             if (ao.progress >= 0.5)
             {
             }
-            float progress_float = progress * 100f;
-            int percentage = (int)progress_float;
+            int percentage = (int)(progress * 100f);
             if (ao.progress == 0.9f)
             {
                 // After reaching 0.9 the screen waits 15 more frames at 99% before switching

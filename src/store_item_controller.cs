@@ -94,7 +94,6 @@ public class store_item_controller : MonoBehaviour {
 		{
 		 foreach(GameObject enemy in ai_soldiers)
 		{
-		Vector3 enemy_pos=Vector3.zero;
 		 // Drops by one per AI soldier, so the check below holds only when the loop spawned no
 		 // jet.
 		 counter--;
@@ -118,9 +117,9 @@ public class store_item_controller : MonoBehaviour {
 					
 					// make 3 jet prefebs at player position
 					
-					GameObject jet_1=(GameObject) Instantiate(jet,new Vector3(player_pos.x,player_pos.y+5,player_pos.z+10),Quaternion.identity);
-					GameObject jet_2=(GameObject) Instantiate(jet,new Vector3(player_pos.x+5,player_pos.y+10,player_pos.z+13),Quaternion.identity);
-					GameObject jet_3=(GameObject) Instantiate(jet,new Vector3(player_pos.x+3,player_pos.y+15,player_pos.z+18),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x,player_pos.y+5,player_pos.z+10),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x+5,player_pos.y+10,player_pos.z+13),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x+3,player_pos.y+15,player_pos.z+18),Quaternion.identity);
 
 					}
 		}
@@ -135,9 +134,9 @@ public class store_item_controller : MonoBehaviour {
 					
 					// make 3 jet prefebs at player position
 					
-					GameObject jet_1=(GameObject) Instantiate(jet,new Vector3(player_pos.x,player_pos.y+5,player_pos.z+10),Quaternion.identity);
-					GameObject jet_2=(GameObject) Instantiate(jet,new Vector3(player_pos.x+5,player_pos.y+10,player_pos.z+13),Quaternion.identity);
-					GameObject jet_3=(GameObject) Instantiate(jet,new Vector3(player_pos.x+3,player_pos.y+15,player_pos.z+18),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x,player_pos.y+5,player_pos.z+10),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x+5,player_pos.y+10,player_pos.z+13),Quaternion.identity);
+					Instantiate(jet,new Vector3(player_pos.x+3,player_pos.y+15,player_pos.z+18),Quaternion.identity);
 
 					}
 		}
